@@ -14,7 +14,6 @@ using ReaderUtils;
 using Telerik.WinControls.UI;
 using System.Xml.Linq;
 using System.Data.Common;
-using Telerik.WinControls.Primitives;
 
 namespace IBMSReader
 {
