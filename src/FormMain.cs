@@ -1145,6 +1145,7 @@ namespace IBMSReader
         private void ToggleEnabledStatus(bool ok)
         {
             MyInstance.Enabled = ok;
+            enabled = ok;
 
             if (ok)
             {
