@@ -138,9 +138,12 @@ namespace IBMSReader
             if (selectedTime.HasValue == true)
             {
                 // Keeps the interval at 5 minutes or more. A value from midnight to 0:04 is raised
-                // to 0:05:00.
+                // to 0:05:00, and the raised value is the one kept.
                 if (selectedTime.Value.Hour == 0 && selectedTime.Value.Minute < 5)
+                {
                     timeCheckTvListings.Value = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, selectedTime.Value.Hour, 5, 0);
+                    selectedTime = timeCheckTvListings.Value;
+                }
                 MyInstance.UpdateInterval = new TimeSpan(selectedTime.Value.Hour, selectedTime.Value.Minute, selectedTime.Value.Second);
             }
 
