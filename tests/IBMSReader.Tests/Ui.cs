@@ -141,6 +141,7 @@ namespace IBMSReader.Tests
             if (!Main.IsDisposed)
                 Main.Close();
             Main.Dispose();
+            Directory.Delete(Dir, true);
         }
     }
 }
