@@ -23,7 +23,6 @@ namespace Telerik.WinControls.UI
         public RadPageViewPage SelectedPage
         {
             get { return SelectedTab as RadPageViewPage; }
-            set { SelectedTab = value; }
         }
 
         protected override void OnSelectedIndexChanged(EventArgs e)

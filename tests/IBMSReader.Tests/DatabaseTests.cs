@@ -15,7 +15,7 @@ namespace IBMSReader.Tests
 
         private static System.Collections.Generic.List<string> TestConnection(FormMain form, string password)
         {
-            Ui.Get<RadPageView>(form, "tabControl").SelectedPage = Ui.Get<RadPageViewPage>(form, "tabPageSetup");
+            Ui.Get<RadPageView>(form, "tabControl").SelectedTab = Ui.Get<RadPageViewPage>(form, "tabPageSetup");
             Ui.Get<TextBox>(form, "textBoxMysqlServer").Text = Db.Server;
             Ui.Get<TextBox>(form, "textBoxMysqlDatabase").Text = Db.Name;
             Ui.Get<TextBox>(form, "textBoxMysqlUserid").Text = Db.User;
@@ -37,7 +37,7 @@ namespace IBMSReader.Tests
                     Assert.Equal(Db.Name, session.Saved.Single().DatabaseName);
 
                     // Play/pause beats into the module's one row.
-                    Ui.Get<RadPageView>(form, "tabControl").SelectedPage = Ui.Get<RadPageViewPage>(form, "tabPageRun");
+                    Ui.Get<RadPageView>(form, "tabControl").SelectedTab = Ui.Get<RadPageViewPage>(form, "tabPageRun");
                     RadButton playPause = Ui.Get<RadButton>(form, "radButtonPlayPause");
                     playPause.PerformClick();
                     Assert.Equal("Reader Manually Disabled", Db.Scalar("SELECT message FROM agent_status WHERE module = 'Programs'"));
@@ -45,7 +45,7 @@ namespace IBMSReader.Tests
                     Assert.Single(TestConnection(form, Db.Password));
                     Assert.False(Ui.Get<RadButton>(form, "buttonReadNow").Enabled);
                     Assert.False(Ui.Get<Timer>(form, "timerDatafeed").Enabled);
-                    Ui.Get<RadPageView>(form, "tabControl").SelectedPage = Ui.Get<RadPageViewPage>(form, "tabPageRun");
+                    Ui.Get<RadPageView>(form, "tabControl").SelectedTab = Ui.Get<RadPageViewPage>(form, "tabPageRun");
                     playPause.PerformClick();
                     Assert.Equal("Reader Manually Enabled", Db.Scalar("SELECT message FROM agent_status WHERE module = 'Programs'"));
                     Assert.True(Ui.Get<RadButton>(form, "buttonReadNow").Enabled);
@@ -83,7 +83,7 @@ namespace IBMSReader.Tests
                 using (Session session = new Session(Db.Settings("A")))
                 {
                     FormMain form = session.Instances[0];
-                    Ui.Get<RadPageView>(form, "tabControl").SelectedPage = Ui.Get<RadPageViewPage>(form, "tabPageChannels");
+                    Ui.Get<RadPageView>(form, "tabControl").SelectedTab = Ui.Get<RadPageViewPage>(form, "tabPageChannels");
                     GridViewComboBoxColumn column = (GridViewComboBoxColumn)((DataGridView)Ui.Get<RadGridView>(form, "radGridViewFeeds")).Columns[1];
                     Assert.Equal(new[] { "North:One", "Global:Two" }, ((Channels)column.DataSource).Select(c => c.ContentGroup + ":" + c.Name).OrderByDescending(n => n));
                 }

@@ -37,7 +37,7 @@ namespace IBMSReader.Tests
         private static FormMain OpenChannels(Session session)
         {
             FormMain form = session.Instances[0];
-            Ui.Get<RadPageView>(form, "tabControl").SelectedPage = Ui.Get<RadPageViewPage>(form, "tabPageChannels");
+            Ui.Get<RadPageView>(form, "tabControl").SelectedTab = Ui.Get<RadPageViewPage>(form, "tabPageChannels");
             return form;
         }
 

@@ -96,7 +96,7 @@ namespace IBMSReader.Tests
 
         private static string ReadNow(FormMain form)
         {
-            Ui.Get<RadPageView>(form, "tabControl").SelectedPage = Ui.Get<RadPageViewPage>(form, "tabPageRun");
+            Ui.Get<RadPageView>(form, "tabControl").SelectedTab = Ui.Get<RadPageViewPage>(form, "tabPageRun");
             Ui.Get<RadButton>(form, "buttonReadNow").PerformClick();
             Ui.WaitFor(() => !Ui.Get<BackgroundWorker>(form, "bgWorkerDatafeed").IsBusy);
             Application.DoEvents();
