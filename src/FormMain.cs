@@ -251,7 +251,8 @@ namespace IBMSReader
             }
             catch (Exception e)
             {
-                ErrorLog.Log(MyInstance.InstanceName + ": " + e.Message);
+                m_errMsg = MyInstance.InstanceName + ": " + e.Message;
+                ErrorLog.Log(m_errMsg);
                 return false;
             }
 
@@ -647,8 +648,9 @@ namespace IBMSReader
 
                 // cache the list of current programs in database
                 var existingProgramLookup = new Dictionary<string, int>();
-                // Programs are cached per hub and source, keyed by name.
-                m_dbCommand.CommandText = "SELECT ID, name FROM program WHERE sourceID=@datasource AND hubID=@hubID";
+                // Programs are cached per hub and source, keyed by name. <=> lets a null hub
+                // (Global) match programs with no hub.
+                m_dbCommand.CommandText = "SELECT ID, name FROM program WHERE sourceID=@datasource AND hubID<=>@hubID";
                 m_dbCommand.Parameters.Clear();
                 m_dbCommand.Parameters.AddWithValue("@datasource", dataSourceID);
                 m_dbCommand.Parameters.AddWithValue("@hubID", savedChannel.HubID);
@@ -698,6 +700,11 @@ namespace IBMSReader
                     }
 
                 }
+
+                // An existing program may have no episodes yet.
+                foreach (int progID in existingProgramLookup.Values)
+                    if (!episodeLookup.ContainsKey(progID))
+                        episodeLookup.Add(progID, new Dictionary<string, int>());
 
                 //cache the existing episode/starttime combos where we have a duplicate then we don't need to insert it into master_schedule
                 var existingScheduledProgramLookup = new Dictionary<string, HashSet<DateTime>>();
@@ -767,8 +774,8 @@ namespace IBMSReader
                     continue;
                 }
 
-                // Group by date
-                var listingsByDates = tvListings.Items.GroupBy(x => x.StartTime.Value.Date);
+                // Group by date. Items with no start time are left out.
+                var listingsByDates = tvListings.Items.Where(x => x.StartTime.HasValue).GroupBy(x => x.StartTime.Value.Date);
                 foreach (var day in listingsByDates)
                 {
                     // A day is rewritten only when some timed item is missing from the existing
@@ -947,8 +954,11 @@ namespace IBMSReader
                     DBDisconnect();
                 }
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                m_errMsg = this.MyInstance.InstanceName + ": '" + ex.Message + "'";
+                ErrorLog.Log(ErrorLogType.Error, m_errMsg);
+            }
         }
 
         private void buttonReadNow_Click(object sender, EventArgs e)

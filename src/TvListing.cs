@@ -8,7 +8,7 @@ namespace IBMSReader
     {
         public String Name { get; set; }
         public String Title { get; set; }
-        public String Desc { get; set; }
+        public String Desc { get; set; } = string.Empty;
         [XmlIgnore]
         public DateTime? StartTime
         {
@@ -64,7 +64,7 @@ namespace IBMSReader
         public bool IsBlackoutOut { get; set; }
 
         [Browsable(false)]
-        [XmlElement(ElementName = "Duration")]
+        [XmlElement(ElementName = "IsBlackoutOut")]
         public String IsBlackoutOutString
         {
             // Writes lowercase "true" or "false".

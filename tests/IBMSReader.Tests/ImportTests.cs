@@ -64,7 +64,7 @@ namespace IBMSReader.Tests
 
         private static string Listing(string title, string desc, DateTime start, int minutes)
         {
-            return string.Format("<TvListing><Name>{0}</Name><Title>{0}</Title><Desc>{1}</Desc><StartTime>{2:s}</StartTime><EndTime>{3:s}</EndTime></TvListing>", title, desc, start, start.AddMinutes(minutes));
+            return string.Format("<TvListing><Name>{0}</Name><Title>{0}</Title><Desc>{1}</Desc><StartTime>{2:s}</StartTime><EndTime>{3:s}</EndTime><Duration>{4}</Duration></TvListing>", title, desc, start, start.AddMinutes(minutes), TimeSpan.FromMinutes(minutes));
         }
 
         private static readonly string film = "Film " + new string('x', 60);
@@ -72,7 +72,7 @@ namespace IBMSReader.Tests
         private static readonly string feed = "<TvListings><Items>"
             + Listing("News", "Morning", day.AddHours(6), 60) + Listing(film, "Part 1", day.AddHours(20), 90)
             + Listing("News", "Evening", day.AddDays(1).AddHours(18), 30) + Listing("News", "Morning", day.AddDays(1).AddHours(6), 60)
-            + "</Items></TvListings>";
+            + "<TvListing><Title>Untimed</Title></TvListing></Items></TvListings>";
 
         public ImportTests()
         {
@@ -152,6 +152,48 @@ namespace IBMSReader.Tests
                 });
                 Assert.Equal(new[] { "/other", "/text", "/one" }, server.Asked);
             }
+        }
+
+        [Fact]
+        public void GlobalChannelKeepsItsProgramsAndEpisodes()
+        {
+            Db.Execute("INSERT INTO channel (name) VALUES ('Global')");
+            Db.Execute("INSERT INTO program (name, sourceID) VALUES ('News', 1)");
+            string globalFeed = "<TvListings><Items>" + Listing("News", "Morning", day.AddHours(6), 60)
+                + string.Format("<TvListing><Title>Weather</Title><StartTime>{0:s}</StartTime><EndTime>{1:s}</EndTime></TvListing>", day.AddHours(7), day.AddHours(8))
+                + "</Items></TvListings>";
+            using (FeedServer server = new FeedServer(new Dictionary<string, string>() { { "/global", globalFeed } }))
+            {
+                Ui.Run(() =>
+                {
+                    using (Session session = new Session(Settings(1, Feed(3, server.Url + "global"))))
+                    {
+                        Assert.EndsWith("Feeds read successfully.", ReadNow(session.Instances[0]));
+                        Assert.Equal(new long[] { 2, 2, 2, 2 }, Counts());
+                        Assert.Equal("", Db.Scalar("SELECT E.name FROM program_episode E JOIN program P ON P.ID = E.programID WHERE P.name = 'Weather'"));
+                    }
+                });
+            }
+        }
+
+        [Fact]
+        public void ConnectionFailuresAtImportAreReported()
+        {
+            Ui.Run(() =>
+            {
+                using (Session session = new Session(Settings(1)))
+                {
+                    FormMain form = session.Instances[0];
+                    form.GetInstance().MySQLPassword = "wrong";
+                    Assert.Contains("Access denied", ReadNow(form));
+                    Assert.Contains("Access denied", (string)Db.Scalar("SELECT message FROM agent_status"));
+
+                    form.GetInstance().MySQLPort = "port";
+                    string status = ReadNow(form);
+                    Assert.DoesNotContain("Feeds read successfully.", status);
+                    Assert.Contains(status.Substring(status.IndexOf("A: ")), session.Log);
+                }
+            });
         }
 
         [Fact]
