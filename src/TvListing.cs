@@ -14,15 +14,13 @@ namespace IBMSReader
         {
             get
             {
-                {
-                    // Null when the text is missing or unparseable. The offset is dropped rather
-                    // than converted, so 18:30 at +02:00 gives 18:30.
-                    DateTime? retVal = null;
-                    DateTimeOffset d = DateTimeOffset.MinValue;
-                    if (DateTimeOffset.TryParse(StartTimeStr, out d))
-                        retVal = d.DateTime;
-                    return retVal;
-                }
+                // Null when the text is missing or unparseable. The offset is dropped rather
+                // than converted, so 18:30 at +02:00 gives 18:30.
+                DateTime? retVal = null;
+                DateTimeOffset d = DateTimeOffset.MinValue;
+                if (DateTimeOffset.TryParse(StartTimeStr, out d))
+                    retVal = d.DateTime;
+                return retVal;
             }
         }
         [XmlIgnore]
@@ -30,13 +28,11 @@ namespace IBMSReader
         {
             get
             {
-                {
-                    DateTime? retVal = null;
-                    DateTimeOffset d = DateTimeOffset.MinValue;
-                    if (DateTimeOffset.TryParse(EndTimeStr, out d))
-                        retVal = d.DateTime;
-                    return retVal;
-                }
+                DateTime? retVal = null;
+                DateTimeOffset d = DateTimeOffset.MinValue;
+                if (DateTimeOffset.TryParse(EndTimeStr, out d))
+                    retVal = d.DateTime;
+                return retVal;
             }
         }
         [Browsable(false)]
