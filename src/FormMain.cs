@@ -506,7 +506,7 @@ namespace IBMSReader
 
         private List<Rating> GetProgramRatings()
         {
-            List<Rating> categories = new List<Rating>();
+            List<Rating> ratings = new List<Rating>();
 
             try
             {
@@ -533,7 +533,7 @@ namespace IBMSReader
                                 };
 
                                 if (data != null)
-                                    categories.Add(data);
+                                    ratings.Add(data);
                             }
                         }
                     }
@@ -544,7 +544,7 @@ namespace IBMSReader
                 ErrorLog.Log("GetProgramRatings", e);
             }
 
-            return categories;
+            return ratings;
         }
 
         private string[] SplitLines(string sourceStr, string separatorStr, bool prefixSeparatorLine2 = false)
@@ -744,15 +744,15 @@ namespace IBMSReader
                 TvListings tvListings = null;
 
                 // Trimmed before the date parameters are appended.
-                string writableUrl = tvInfoItem.Url.Trim() + dateRangeParams;
+                string requestUrl = tvInfoItem.Url.Trim() + dateRangeParams;
 
                 try
                 {
-                    XDocument xmlDoc = GetDataFromUrl(writableUrl);
+                    XDocument xmlDoc = GetDataFromUrl(requestUrl);
 
                     if (xmlDoc == null)
                     {
-                        m_errMsg = string.Format("{0}: Error Loading XML File from Url '{1}'", MyInstance.InstanceName, writableUrl);
+                        m_errMsg = string.Format("{0}: Error Loading XML File from Url '{1}'", MyInstance.InstanceName, requestUrl);
                         ErrorLog.Log(ErrorLogType.Error, m_errMsg);
                         continue; // bail out for this item in the (possible) loop of multiple urls
                     }
@@ -761,14 +761,14 @@ namespace IBMSReader
 
                     if (tvListings == null)
                     {
-                        m_errMsg = string.Format("{0}: Error Loading XML File from Url '{1}'", MyInstance.InstanceName, writableUrl);
+                        m_errMsg = string.Format("{0}: Error Loading XML File from Url '{1}'", MyInstance.InstanceName, requestUrl);
                         ErrorLog.Log(ErrorLogType.Error, m_errMsg);
                         continue; // bail out for this item in the (possible) loop of multiple urls
                     }
                 }
                 catch (Exception ex)
                 {
-                    m_errMsg = string.Format("{0}: Error Loading XML File from Url '{1}'", MyInstance.InstanceName, writableUrl);
+                    m_errMsg = string.Format("{0}: Error Loading XML File from Url '{1}'", MyInstance.InstanceName, requestUrl);
                     ErrorLog.Log(ErrorLogType.Error, string.Format("{0}: {1}", MyInstance.InstanceName, ex.Message));
                     ErrorLog.Log(ErrorLogType.Error, m_errMsg);
                     continue;
@@ -1049,26 +1049,25 @@ namespace IBMSReader
 
         private int GetTimeToNextUpdateInSeconds()
         {
-            int clockSeconds = 0;
+            int seconds = 0;
 
             DateTime? selectedTime = timeCheckTvListings.Value;
 
             if (selectedTime.HasValue == true)
             {
                 DateTime configuredTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, selectedTime.Value.Hour, selectedTime.Value.Minute, selectedTime.Value.Second);
-                TimeSpan remaining = new TimeSpan();
                 // The picker value is treated as an interval, not a clock time: its time of day is
                 // added to the time of the last check. For example, a picker value of 1:30:00 and
                 // a last check at 14:10:00 give a target of 15:40:00 today, and at 14:10:05 that
                 // leaves 5395 seconds.
                 configuredTime = configuredTime.Add(new TimeSpan(lastCheckTime.Hour, lastCheckTime.Minute, lastCheckTime.Second));
-                remaining = configuredTime - DateTime.Now;
+                TimeSpan remaining = configuredTime - DateTime.Now;
                 // The cast drops the fractional second, so one is added: a target 5395.4 seconds
                 // away yields 5396.
-                clockSeconds = (int)remaining.TotalSeconds + 1;
+                seconds = (int)remaining.TotalSeconds + 1;
             }
 
-            return clockSeconds;
+            return seconds;
         }
 
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
